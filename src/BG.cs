@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour; its Start method is empty.
+/// </summary>
+public class BG : MonoBehaviour {
+
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+}
