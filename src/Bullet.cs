@@ -27,6 +27,14 @@ public class Bullet : MonoBehaviour {
 		}
 	}
 	
+	void Update() {
+		transform.position += (Vector3)(v * Time.deltaTime);
+		lifetime -= Time.deltaTime;
+		renderer.material.color = GetColorForPercent(lifetime / TotalLife);
+		if(lifetime <= 0f)
+			Destroy(gameObject);
+	}
+	
 	/// <summary>
 	/// Inverted percent 0 to 0.5 ramps red up; above 0.5 adds green. Input 0.25 gives inverted
 	/// 0.75: red 1, green 0.5.

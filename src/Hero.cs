@@ -46,6 +46,11 @@ public class Hero : MonoBehaviour {
 		}
 	}
 	
+	void Update() {
+		fireCountdown -= Time.deltaTime;
+		nofireCountdown -= Time.deltaTime;
+	}
+	
 	/// <summary>
 	/// A hit resets both counts to 100; on level 10 they drop to 50 and round2 is set.
 	/// </summary>

@@ -49,6 +49,12 @@ public class Wall : MonoBehaviour
         SetSlide();
     }
 
+    private void Update()
+    {
+        UpdateSlide();
+        SetSlide();
+    }
+
     private void UpdateSlide()
     {
         if (!Slides)
