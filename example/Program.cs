@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -41,7 +40,7 @@ public class Player
 				Print ();
 				return;
 			}
-		} catch (Exception e) when (e is FormatException || e is ArgumentException || e is TargetParameterCountException) {
+		} catch (Exception e) when (e is FormatException || e is ArgumentException) {
 		}
 		output.WriteLine ("cannot read: " + line);
 	}
