@@ -86,13 +86,13 @@ public class MainScript : MonoBehaviour {
 	}
 	
 	public void StartMenu() {
-		menuTween = Fade(menuTween, menuPercent, 1f, delegate (float x) { menuPercent = x; }, delegate (byte x) { });
+		FadeMenu(1f);
 		FadeGameOver(0f);
 		FadeVictory(0f);
 	}
 	
 	public void EndMenu() {
-		menuTween = Fade(menuTween, menuPercent, 0f, delegate (float x) { menuPercent = x; }, delegate (byte x) { });
+		FadeMenu(0f);
 		ButtonBlock = false;
 	}
 	
@@ -130,6 +130,10 @@ public class MainScript : MonoBehaviour {
 			FadeVictory(1f);
 		else
 			StartMenu();
+	}
+	
+	void FadeMenu (float to) {
+		menuTween = Fade(menuTween, menuPercent, to, delegate (float x) { menuPercent = x; }, delegate (byte x) { });
 	}
 	
 	void FadeGameOver (float to) {
