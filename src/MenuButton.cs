@@ -167,8 +167,10 @@ public class MenuButton : MonoBehaviour
 		
 		if (levelNumber == -1 && !(Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).LevelInProgress)
 		{
-			// While no level is in progress, alpha is forced to 0 and the slide is skipped.
+			// While no level is in progress, alpha is forced to 0, the button disabled and the slide
+			// skipped.
 			guiTexture.color = new Color(0.5f - selected * 0.25f, 0.5f - selected * 0.25f, 0.5f + selected * 0.5f, 0);
+			guiTexture.enabled = false;
 			return;
 		}
 		else

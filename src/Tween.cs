@@ -70,6 +70,11 @@ public class Tween
         {
             return gaussian(percent);
         }
+        // Tweening 5 => step, the hard form of the sigmoid: all at once halfway
+        else if (type == 5)
+        {
+            return percent < 0.5f ? 0 : 1;
+        }
 
         // Tweening 0 => linear
         return percent;
@@ -184,6 +189,10 @@ public class Tween
     // Start the shake
     public v2Tween StartV2Tween(Vector2 start, Vector2 end, tweenV2Setter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
+        if (time == 0)
+        {
+            return null;
+        }
         var shake = new v2Tween(start, end, setter, time, tweenFunction, tr, returnValue);
         v2Tweens.Add(shake);
         return shake;
@@ -268,6 +277,10 @@ public class Tween
     // Start the shake
     public cTween StartCTween(Color32 start, Color32 end, tweenCSetter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
+        if (time == 0)
+        {
+            return null;
+        }
         var shake = new cTween(start, end, setter, time, tweenFunction, tr, returnValue);
         cTweens.Add(shake);
         return shake;
@@ -437,6 +450,10 @@ public class Tween
     // Start the shake
     public iTween StartITween(int start, int end, tweenISetter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
+        if (time == 0)
+        {
+            return null;
+        }
         var shake = new iTween(start, end, setter, time, tweenFunction, tr, returnValue);
         iTweens.Add(shake);
         return shake;

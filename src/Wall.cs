@@ -186,7 +186,7 @@ public class Wall : MonoBehaviour
         _begin = Begin;
         _previousEnd = _end;
         _end = End;
-        if (_begin != _previousBegin && _end != _previousEnd && _previousEnd != _previousBegin)
+        if ((_begin != _previousBegin || _end != _previousEnd) && _previousEnd != _previousBegin)
         {
             _moved = true;
             if (BRIVETOMath.SegmentsIntersect(_begin, _previousBegin, _end, _previousEnd))

@@ -191,10 +191,13 @@ public class GameTests
 	public void HiddenButtonsTakeNoClick ()
 	{
 		var game = Menu ();
-		Assert.Contains ("texture Resume Resume x 0.60 alpha 0.00", game.Printed);
+		Assert.DoesNotContain ("texture Resume", game.Printed);
 		Assert.DoesNotContain ("texture Link", game.Printed);
 		game.Play ("click 0.6 0.79");
 		Assert.DoesNotContain ("open ", game.Printed);
+		// With no level in progress, a click where Resume sits leaves the menu in.
+		game.Play ("click 0.6 0.87", "wait 1");
+		Assert.Equal (1f, game.Main.MenuPercent);
 	}
 
 	[Fact]
