@@ -66,7 +66,7 @@ public class MenuButton : MonoBehaviour
 		// time: selected 0.6 gives 0.1 s.
 		selectTween = Tween.Instance.StartFTween (selected, 1, 
 			delegate (float x) { selected = x; }, 
-			0.25f * (1 - selected), 2, 
+			0.25f * (1 - selected), Tween.TWEEN_SIGMOID, 
 			delegate (byte x) { selectTween = null; }, 
 			0);
 		
@@ -93,7 +93,7 @@ public class MenuButton : MonoBehaviour
 		
 		selectTween = Tween.Instance.StartFTween (selected, 0, 
 			delegate (float x) { selected = x; }, 
-			0.25f * (selected), 2, 
+			0.25f * (selected), Tween.TWEEN_SIGMOID, 
 			delegate (byte x) { selectTween = null; }, 
 			0);
 		

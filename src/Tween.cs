@@ -53,25 +53,25 @@ public class Tween
     public static float tween(float percent, byte type)
     {
         // Tweening 1 => square
-        if (type == 1)
+        if (type == TWEEN_SQUARE)
         {
             return square(percent);
         }
         // Tweening 2 => sigmoid
-        else if (type == 2)
+        else if (type == TWEEN_SIGMOID)
         {
             return sigmoid(percent);
         }
-        else if (type == 3)
+        else if (type == TWEEN_PARABOLA)
         {
             return parabola(percent);
         }
-        else if (type == 4)
+        else if (type == TWEEN_GAUSSIAN)
         {
             return gaussian(percent);
         }
         // Tweening 5 => step, the hard form of the sigmoid: all at once halfway
-        else if (type == 5)
+        else if (type == TWEEN_STEP)
         {
             return percent < 0.5f ? 0 : 1;
         }
