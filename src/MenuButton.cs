@@ -197,10 +197,10 @@ public class MenuButton : MonoBehaviour
 		Vector3 pos = guiTexture.transform.position;
 		// Lower buttons travel further: at MenuPercent 1 x is xSav, at 0 it is xSav + 2 - y, so y
 		// 0.4 sits 1.6 to the right.
-		float one = 1 + (1 - pos.y);
-		pos.x = one + xSav - one * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
+		float travel = 1 + (1 - pos.y);
+		pos.x = travel + xSav - travel * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
 		if (levelNumber == -3)
-			pos.x = one + xSav - one * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).GameOverPercent;
+			pos.x = travel + xSav - travel * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).GameOverPercent;
 		guiTexture.transform.position = pos;
 		if (levelNumber == -3)
 			guiTexture.color = new Color(0.5f - selected * 0.25f, 0.5f - selected * 0.25f, 0.5f + selected * 0.5f, 0.5f * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).GameOverPercent);

@@ -14,8 +14,8 @@ public class MenuCheck : MonoBehaviour
 	void Update ()
 	{
 		Vector3 pos = guiTexture.transform.position;
-		float one = 1 + (1 - pos.y);
-		pos.x = one + xSav - one * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
+		float travel = 1 + (1 - pos.y);
+		pos.x = travel + xSav - travel * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
 		guiTexture.transform.position = pos;
 		
 		// Default is invisible; only a beaten level, or the level in progress for an inProgress

@@ -48,12 +48,12 @@ public class MenuSlider : MonoBehaviour
 			(Camera.mainCamera.GetComponent(typeof(Audio)) as Audio).SFXVolume = GetPercent ();
 		
 		Vector3 pos = guiTexture.transform.position;
-		float one = 1 + (1 - pos.y);
-		pos.x = one + xSav - one * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
+		float travel = 1 + (1 - pos.y);
+		pos.x = travel + xSav - travel * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
 		guiTexture.transform.position = pos;
 		pos = _Slider.transform.position;
 		// The handle slides by the bar's offset so both move together with the menu.
-		pos.x = one + xSlide - one * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
+		pos.x = travel + xSlide - travel * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
 		_Slider.transform.position = pos;
 		
 		guiTexture.color = _Slider.color = 

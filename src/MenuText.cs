@@ -11,8 +11,8 @@ public class MenuText : MonoBehaviour
 	void Update ()
 	{
 		Vector3 pos = guiText.transform.position;
-		float one = 1 + (1 - pos.y);
-		pos.x = one + xSav - one * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
+		float travel = 1 + (1 - pos.y);
+		pos.x = travel + xSav - travel * (Camera.mainCamera.GetComponent(typeof(MainScript)) as MainScript).MenuPercent;
 		guiText.transform.position = pos;
 	
 		// Alpha follows the menu: 0.5 gives 127 of 255.

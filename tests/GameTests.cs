@@ -39,10 +39,10 @@ public class GameTests
 	public void MenuPartsFollowMenuPercent ()
 	{
 		var game = Menu ().StartLevel (1).Play ("click 0.5 0.5", "wait 0.2");
-		float p = game.Main.MenuPercent, one = 1 + (1 - 0.87f);
+		float p = game.Main.MenuPercent, travel = 1 + (1 - 0.87f);
 		Assert.InRange (p, 0.01f, 0.99f);
 		var button = game.Get<GUITexture> ("Level1");
-		Assert.Equal (one + 0.25f - one * p, button.transform.position.x, 0.001);
+		Assert.Equal (travel + 0.25f - travel * p, button.transform.position.x, 0.001);
 		Assert.Equal (0.5f * p, button.color.a, 0.001);
 		Assert.Equal (0.5f * p, game.Get<GUITexture> ("InProgress1").color.a, 0.001);
 		Assert.Equal (p, game.Get<GUIText> ("MenuText").material.color.a, 0.01);
