@@ -116,26 +116,26 @@ public class Tween
         }
     }
 
-    // Setter delegates; user specify how this shook value is going to be applied
+    // Setter delegates; the user says how the tweened value is applied
     #region Setter Delegates
-    // The shake setter for a single Color32
-    public delegate void tweenCSetter(Color32 v2);
+    // The setter for a single Color32
+    public delegate void tweenCSetter(Color32 c);
 
-    // The shake setter for a single float
+    // The setter for a single float
     public delegate void tweenFSetter(float f);
 
-    // The shake setter for a single int
+    // The setter for a single int
     public delegate void tweenISetter(int i);
 
     // Function to call upon completion; in case user wants to know when the tween is finished
     public delegate void tweenReturn(byte value);
 
-    // The shake setter for a single Vector2
+    // The setter for a single Vector2
     public delegate void tweenV2Setter(Vector2 v2);
     #endregion
     // Create a 2d target tween
     #region v2Tween
-    // Target class for the Vector2 shake
+    // Target class for the Vector2 tween
     public class v2Tween
     {
         private Vector2 start, end;
@@ -170,11 +170,11 @@ public class Tween
             var percent = elapsedTime / totalTime;
             percent = tween(percent, tweenFunction);
 
-            // Apply shake
+            // Apply the value
             var v2 = Vector2.Lerp(start, end, percent);
             setter(v2);
 
-            // Continue shaking until target elapsed value
+            // Done once the elapsed time reaches the total time
             return elapsedTime >= totalTime;
         }
 
@@ -183,22 +183,22 @@ public class Tween
             returnFunction(returnValue);
         }
     };
-    // Contains the active shake instances
+    // Contains the active tweens
     private List<v2Tween> v2Tweens;
 
-    // Start the shake
+    // Start the tween
     public v2Tween StartV2Tween(Vector2 start, Vector2 end, tweenV2Setter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
         if (time == 0)
         {
             return null;
         }
-        var shake = new v2Tween(start, end, setter, time, tweenFunction, tr, returnValue);
-        v2Tweens.Add(shake);
-        return shake;
+        var tween = new v2Tween(start, end, setter, time, tweenFunction, tr, returnValue);
+        v2Tweens.Add(tween);
+        return tween;
     }
 
-    // Stop the shake
+    // Stop the tween
     public bool StopV2Tween(v2Tween v2t)
     {
         return v2Tweens.Remove(v2t);
@@ -206,7 +206,7 @@ public class Tween
     #endregion
     // Create a color tween
     #region cTween
-    // Target class for the Color32 shake
+    // Target class for the Color32 tween
     public class cTween
     {
         private Color32 start, end;
@@ -258,11 +258,11 @@ public class Tween
             var percent = elapsedTime / totalTime;
             percent = tween(percent, tweenFunction);
 
-            // Apply
+            // Apply the value
             var c = Color32.Lerp(start, end, percent);
             setter(c);
 
-            // Continue shaking until target elapsed value
+            // Done once the elapsed time reaches the total time
             return elapsedTime >= totalTime;
         }
 
@@ -271,22 +271,22 @@ public class Tween
             returnFunction(returnValue);
         }
     };
-    // Contains the active shake instances
+    // Contains the active tweens
     private List<cTween> cTweens;
 
-    // Start the shake
+    // Start the tween
     public cTween StartCTween(Color32 start, Color32 end, tweenCSetter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
         if (time == 0)
         {
             return null;
         }
-        var shake = new cTween(start, end, setter, time, tweenFunction, tr, returnValue);
-        cTweens.Add(shake);
-        return shake;
+        var tween = new cTween(start, end, setter, time, tweenFunction, tr, returnValue);
+        cTweens.Add(tween);
+        return tween;
     }
 
-    // Stop the shake
+    // Stop the tween
     public bool StopCTween(cTween ct)
     {
         return cTweens.Remove(ct);
@@ -294,7 +294,7 @@ public class Tween
     #endregion
     // Create a float tween
     #region fTween
-    // Target class for the float shake
+    // Target class for the float tween
     public class fTween
     {
         private float start, end;
@@ -351,11 +351,11 @@ public class Tween
             var percent = elapsedTime / totalTime;
             percent = tween(percent, tweenFunction);
 
-            // Apply shake
+            // Apply the value
             var f = start * (1 - percent) + end * percent;
             setter(f);
 
-            // Continue shaking until target elapsed value
+            // Done once the elapsed time reaches the total time
             return elapsedTime >= totalTime;
         }
 
@@ -364,22 +364,22 @@ public class Tween
             returnFunction(returnValue);
         }
     };
-    // Contains the active shake instances
+    // Contains the active tweens
     private List<fTween> fTweens;
 
-    // Start the shake
+    // Start the tween
     public fTween StartFTween(float start, float end, tweenFSetter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
         if (time == 0 || start == end)
         {
             return null;
         }
-        var shake = new fTween(start, end, setter, time, tweenFunction, tr, returnValue);
-        fTweens.Add(shake);
-        return shake;
+        var tween = new fTween(start, end, setter, time, tweenFunction, tr, returnValue);
+        fTweens.Add(tween);
+        return tween;
     }
 
-    // Stop the shake
+    // Stop the tween
     public bool StopFTween(fTween ft)
     {
         return fTweens.Remove(ft);
@@ -387,7 +387,7 @@ public class Tween
     #endregion
     // Create an int tween
     #region iTween
-    // Target class for the int shake
+    // Target class for the int tween
     public class iTween
     {
         private int start, end;
@@ -431,11 +431,11 @@ public class Tween
             var percent = elapsedTime / totalTime;
             percent = tween(percent, tweenFunction);
 
-            // Apply shake
+            // Apply the value
             var f = start * (1 - percent) + end * percent;
             setter((int)(Math.Round(f)));
 
-            // Continue shaking until target elapsed value
+            // Done once the elapsed time reaches the total time
             return elapsedTime >= totalTime;
         }
 
@@ -444,22 +444,22 @@ public class Tween
             returnFunction(returnValue);
         }
     };
-    // Contains the active shake instances
+    // Contains the active tweens
     private List<iTween> iTweens;
 
-    // Start the shake
+    // Start the tween
     public iTween StartITween(int start, int end, tweenISetter setter, float time, byte tweenFunction, tweenReturn tr, byte returnValue)
     {
         if (time == 0)
         {
             return null;
         }
-        var shake = new iTween(start, end, setter, time, tweenFunction, tr, returnValue);
-        iTweens.Add(shake);
-        return shake;
+        var tween = new iTween(start, end, setter, time, tweenFunction, tr, returnValue);
+        iTweens.Add(tween);
+        return tween;
     }
 
-    // Stop the shake
+    // Stop the tween
     public bool StopITween(iTween it)
     {
         return iTweens.Remove(it);
