@@ -100,11 +100,8 @@ public class Wall : MonoBehaviour
 
         var percent = SlideTimer / SlideSpeed;
         percent = Tween.sigmoid(percent);
-        var begin = Vector2.Lerp(s, sNext, percent);
-        var end = Vector2.Lerp(e, eNext, percent);
-
-        _begin = begin;
-        _end = end;
+        _begin = Vector2.Lerp(s, sNext, percent);
+        _end = Vector2.Lerp(e, eNext, percent);
         OnReposition();
         _moved = false;
 
@@ -217,8 +214,8 @@ public class Wall : MonoBehaviour
     {
         if (!Broken)
         {
-            var @new = (_begin + _end) / 2;
-            transform.position = (Vector3)@new + new Vector3(0, 0, 0.05f);
+            var middle = (_begin + _end) / 2;
+            transform.position = (Vector3)middle + new Vector3(0, 0, 0.05f);
             if (Type == WT_CHEATER)
             {
                 transform.localScale = new Vector3(_thickness * 2, 0.01f, (_end - _begin).magnitude + _thickness / 2);
