@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 9 and MainScript's rules, played through the start's scene and frame step.
+// The game's screens and MainScript's rules, played through the start's scene and frame step.
 public class GameTests
 {
 	static Game Menu (bool sliders = false)

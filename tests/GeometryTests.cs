@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 10: BRIVETOMath.
+// BRIVETOMath's geometry.
 public class GeometryTests
 {
 	static Vector2 V (float x, float y)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 to 14: walls, bullets and the hero's firing rules.
+// Walls, bullets and the hero's firing rules.
 public class PartsTests
 {
 	static Wall NewWall (byte type)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: Tween, stepped by the engine's frame time on an empty scene.
+// Tween, stepped by the engine's frame time on an empty scene.
 public class TweenTests
 {
 	static void Frame (float seconds)
