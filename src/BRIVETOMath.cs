@@ -46,8 +46,7 @@ public class BRIVETOMath
 		
 		if (delta != 0)
 		{
-			Vector2 v = new Vector2 ((b2*c1 - b1*c2) / delta, (a1*c2 - a2*c1) / delta);
-			return v;
+			return new Vector2 ((b2*c1 - b1*c2) / delta, (a1*c2 - a2*c1) / delta);
 		}
 		
 		return Vector2.zero;

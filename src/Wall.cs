@@ -154,8 +154,7 @@ public class Wall : MonoBehaviour
     {
         get
         {
-            Vector3 v = End - Begin;
-            v = BRIVETOMath.Flip90(v);
+            Vector2 v = BRIVETOMath.Flip90(End - Begin);
             v.Normalize();
             return v;
         }
